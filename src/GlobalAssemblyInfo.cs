@@ -1,0 +1,7 @@
+using System.Reflection;
+using System.Runtime.InteropServices;
+
+[assembly: ComVisible(false)]
+[assembly: AssemblyTitle("Resto.Front.Api.SellaLix")]
+[assembly: AssemblyProduct("Resto.Front.Api.SellaLix")]
+[assembly: AssemblyConfiguration("Release")]
