@@ -44,6 +44,20 @@ internal class HandleOrderUpdates : IHandleOrderUpdates
 
 	#endregion
 
+	#region Constructor
+
+	public HandleOrderUpdates(PluginContextWrapper pluginContext, ISettingsProvider settingsProvider,
+		ISellaLixHttpClient httpClient)
+	{
+		_hostTerminalId = pluginContext.OperationService.GetHostTerminal().Id;
+		_logger = pluginContext.Log;
+		_settingsProvider = settingsProvider;
+		_httpClient = httpClient;
+		RequestDictionary = new Dictionary<Guid, Request>();
+	}
+
+	#endregion
+
 	#region Public methods
 
 	/// <summary>
@@ -64,10 +78,15 @@ internal class HandleOrderUpdates : IHandleOrderUpdates
 		bool isExists =
 			RequestDictionary.TryGetValue(order.Id, out var request);
 
-		var status = GetStatusOfOrder(order.Status, isExists);
+		var status = GetStatusOfOrder(order.Status, false);
 
 		var newRequest =
 			Request.GetRequest(order, status, orderItems, _settingsProvider.POS_ID);
+		// A known order that has changed while New goes InProgress; an unchanged one keeps its status.
+		if (isExists && newRequest != request)
+		{
+			newRequest = Request.GetRequest(order, GetStatusOfOrder(order.Status, true), orderItems, _settingsProvider.POS_ID);
+		}
 		if (!isExists)
 		{
 			RequestDictionary.Add(order.Id, newRequest);
@@ -88,8 +107,8 @@ internal class HandleOrderUpdates : IHandleOrderUpdates
 	#region Private methods
 
 	/// <summary>
-	/// Example: an order first seen as New gives New. The same order seen again while still New
-	/// gives InProgress. An order in Bill gives Closed.
+	/// Example: an order first seen as New gives New. The same order seen again changed while still
+	/// New gives InProgress. An order in Bill gives Closed.
 	/// </summary>
 	private StatusOfOrder GetStatusOfOrder(OrderStatus orderStatus, bool isExistingRequest)
 	{

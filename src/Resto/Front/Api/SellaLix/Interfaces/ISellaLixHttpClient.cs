@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+using Resto.Front.Api.SellaLix.Models;
+
+namespace Resto.Front.Api.SellaLix.Interfaces;
+
+internal interface ISellaLixHttpClient
+{
+	Task SendTransactionData(Request request);
+}
