@@ -126,12 +126,12 @@ public class JobTests
 	}
 
 	[Fact]
-	public async Task SendTransactionData_WithNothingListening_LogsTheErrorAndReturns()
+	public async Task SendTransactionData_WithNothingListening_LogsTheErrorAndReturnsFalse()
 	{
 		using var host = new TestHost();
 		var client = new SellaLixHttpClient(new HttpClient(), new SettingsProvider(), new PluginContextWrapper());
 
-		await client.SendTransactionData(Request.GetRequest(TestHost.NewOrder(), StatusOfOrder.New, new Order[0], "12345"));
+		Assert.False(await client.SendTransactionData(Request.GetRequest(TestHost.NewOrder(), StatusOfOrder.New, new Order[0], "12345")));
 
 		Assert.Contains(host.Front.Log.Lines, line => line.StartsWith("ERROR SendTransactionData: Send failed"));
 	}

@@ -63,22 +63,32 @@ public class RuleTests
 		Assert.Equal(100.33m, request.TotalDiscount);
 		Assert.Equal("Default", request.Cashier);
 		Assert.True(request == later);
+		Request nothing = null;
+		Assert.True(nothing == null);
+		Assert.False(nothing != null);
 	}
 
 	[Fact]
-	public async Task ProcessOrderUpdates_SendsNewThenOnlyChangesAsInProgress()
+	public async Task ProcessOrderUpdates_SendsNewThenOnlyChangesAsInProgressAndResendsAFailedPost()
 	{
 		var (host, client, handler) = Handler();
 		using (host)
 		{
 			var order = TestHost.NewOrder();
+			client.Delivers = false;
+			await handler.ProcessOrderUpdates(order);
+			client.Delivers = true;
 			await handler.ProcessOrderUpdates(order);
 			await handler.ProcessOrderUpdates(order);
 			order.ResultSum = 3m;
+			client.Delivers = false;
+			await handler.ProcessOrderUpdates(order);
+			client.Delivers = true;
 			await handler.ProcessOrderUpdates(order);
 			await handler.ProcessOrderUpdates(new HostOrder { LastChangedTerminalId = System.Guid.NewGuid() });
 
-			Assert.Equal(new[] { StatusOfOrder.New, StatusOfOrder.InProgress }, client.Sent.Select(request => request.OrderStatus).ToArray());
+			Assert.Equal(new[] { StatusOfOrder.New, StatusOfOrder.New, StatusOfOrder.InProgress, StatusOfOrder.InProgress },
+				client.Sent.Select(request => request.OrderStatus).ToArray());
 		}
 	}
 
@@ -169,10 +179,12 @@ public class RuleTests
 	{
 		public List<Request> Sent { get; } = new List<Request>();
 
-		public Task SendTransactionData(Request request)
+		public bool Delivers { get; set; } = true;
+
+		public Task<bool> SendTransactionData(Request request)
 		{
 			Sent.Add(request);
-			return Task.CompletedTask;
+			return Task.FromResult(Delivers);
 		}
 	}
 }

@@ -139,6 +139,8 @@ public class SellaLixPlugin : IFrontPlugin
 			{
 				_subscriptions.Pop().Dispose();
 			}
+
+			(_serviceProvider as IDisposable)?.Dispose();
 		}
 
 		#endregion

@@ -5,5 +5,5 @@ namespace Resto.Front.Api.SellaLix.Interfaces;
 
 internal interface ISellaLixHttpClient
 {
-	Task SendTransactionData(Request request);
+	Task<bool> SendTransactionData(Request request);
 }

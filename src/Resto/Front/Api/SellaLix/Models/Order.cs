@@ -46,7 +46,7 @@ namespace Resto.Front.Api.SellaLix.Models {
         ///     Проверить на равенство
         /// </summary>
         public static bool operator ==(Order first, Order second) {
-            return (object)first != null && (object)second != null && first.Equals(second);
+            return ReferenceEquals(first, second) || ((object)first != null && first.Equals(second));
         }
 
         /// <summary>

@@ -91,7 +91,7 @@ namespace Resto.Front.Api.SellaLix.Models {
         ///     Проверить на равенство
         /// </summary>
         public static bool operator ==(Request first, Request second) {
-            return (object)first != null && (object)second != null && first.Equals(second);
+            return ReferenceEquals(first, second) || ((object)first != null && first.Equals(second));
         }
 
         /// <summary>
@@ -133,7 +133,8 @@ namespace Resto.Front.Api.SellaLix.Models {
         /// </summary>
         /// <returns>Хэш-код объекта запроса</returns>
         public override int GetHashCode() {
-            return HashCode.Combine(base.GetHashCode(), POSID, OrderReceipt, TotalAmount, TotalDiscount, OrderStatus, Orders);
+            return HashCode.Combine(base.GetHashCode(), POSID, OrderReceipt, TotalAmount, TotalDiscount, OrderStatus,
+                Orders.Aggregate(0, (hash, order) => HashCode.Combine(hash, order)));
         }
     }
 }

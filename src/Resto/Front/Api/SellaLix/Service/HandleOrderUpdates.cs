@@ -94,11 +94,21 @@ internal class HandleOrderUpdates : IHandleOrderUpdates
 
 		// A first-seen order always differs from the null lookup, so it is always sent. A known
 		// order is recached and resent only when its new request compares unequal to the cached
-		// one.
+		// one. A failed post puts the cache back, so that the next update sends the change again.
 		if (request != newRequest)
 		{
 			RequestDictionary[order.Id] = newRequest;
-			await _httpClient.SendTransactionData(newRequest);
+			if (!await _httpClient.SendTransactionData(newRequest))
+			{
+				if (isExists)
+				{
+					RequestDictionary[order.Id] = request;
+				}
+				else
+				{
+					RequestDictionary.Remove(order.Id);
+				}
+			}
 		}
 	}
 

@@ -11,7 +11,7 @@ namespace Resto.Front.Api.SellaLix.Service;
 
 /// <summary>
 /// Posts each request as JSON to ServerURL. It runs inside the host's notification handlers, so a
-/// failed post is logged as an error and never thrown.
+/// failed post is logged as an error and never thrown; the answer tells whether the post was taken.
 /// </summary>
 internal class SellaLixHttpClient : ISellaLixHttpClient
 {
@@ -38,7 +38,7 @@ internal class SellaLixHttpClient : ISellaLixHttpClient
 
 	#region Public methods
 
-	public async Task SendTransactionData(Request request)
+	public async Task<bool> SendTransactionData(Request request)
 	{
 		var json = JsonConvert.SerializeObject(request);
 		PluginLog.DebugInfo(_logger, $"Send order {request.OrderReceipt} as", request.OrderStatus);
@@ -54,10 +54,13 @@ internal class SellaLixHttpClient : ISellaLixHttpClient
 			{
 				PluginLog.DebugError(_logger, "Answer status is", response.StatusCode);
 			}
+
+			return response.IsSuccessStatusCode;
 		}
 		catch (Exception e)
 		{
 			PluginLog.DebugError(_logger, "Send failed", e);
+			return false;
 		}
 	}
 
