@@ -54,7 +54,7 @@ internal class Validate : IValidate
 		PluginLog.DebugInfo(_log, "POS_ID", _settings.POS_ID);
 
 		// The URL must be absolute and use http or https.
-		if (string.IsNullOrEmpty(_settings.ServerURL) || !VerifyUrl(_settings.ServerURL, out var uri))
+		if (string.IsNullOrEmpty(_settings.ServerURL) || !VerifyUrl(_settings.ServerURL, out _))
 		{
 			error += "\nServerURL,";
 			PluginLog.DebugError(_log, "Check ServerURL setting");
@@ -89,7 +89,7 @@ internal class Validate : IValidate
 		// An order qualifies if any of its tables lies in any listed section. Names are compared
 		// through ToLower in the current culture. An order with no tables never qualifies.
 		var result =
-			_settings.IncludeRestaurantSectionsList.Cast<string>().Any(item =>
+			_settings.IncludeRestaurantSectionsList.Any(item =>
 				order.Tables.Any(x => x.RestaurantSection.Name.ToLower() == item.ToLower()));
 		PluginLog.DebugInfo(_log, "IncludeRestaurantSectionsList result is", result);
 		return result;
