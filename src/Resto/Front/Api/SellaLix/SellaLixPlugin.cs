@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Reactive.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Resto.Front.Api.Attributes;
-using Resto.Front.Api.Data.Organization;
 using Resto.Front.Api.Exceptions;
 using Resto.Front.Api.SellaLix.Extensions;
 using Resto.Front.Api.SellaLix.Interfaces;

@@ -1,5 +1,3 @@
-using Resto.Front.Api.SellaLix.Interfaces;
-
 namespace Resto.Front.Api.SellaLix.Service;
 
 /// <summary>

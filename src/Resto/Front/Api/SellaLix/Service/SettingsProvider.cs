@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Resto.Front.Api.Data.Organization.Sections;
-using Resto.Front.Api.SellaLix.Extensions;
 using Resto.Front.Api.SellaLix.Interfaces;
 
 namespace Resto.Front.Api.SellaLix.Service
