@@ -15,7 +15,7 @@ internal class PaymentScreenUpdated : IPaymentScreenUpdated
 {
 	#region Fields
 
-	private readonly IOperationService operationService;
+	private readonly IOperationService _operationService;
 
 	private readonly IHandleOrderUpdates _handleOrderUpdates;
 
@@ -30,7 +30,7 @@ internal class PaymentScreenUpdated : IPaymentScreenUpdated
 	public PaymentScreenUpdated(IHandleOrderUpdates handleOrderUpdates, IValidate validate,
 		PluginContextWrapper pluginContext)
 	{
-		operationService = pluginContext.OperationService;
+		_operationService = pluginContext.OperationService;
 		_handleOrderUpdates = handleOrderUpdates;
 		_logger = pluginContext.Log;
 		_validate = validate;
@@ -42,7 +42,7 @@ internal class PaymentScreenUpdated : IPaymentScreenUpdated
 	{
 		PluginLog.DebugInfo(_logger, "Start orderId is", context.OrderId);
 		// If this lookup yields null, the section check below returns false and nothing is sent.
-		IOrder order = operationService.GetOrderById(context.OrderId);
+		IOrder order = _operationService.GetOrderById(context.OrderId);
 
 		if (_validate.IsRestaurantSectionsToIncludes(order))
 		{
