@@ -48,7 +48,7 @@ namespace Resto.Front.Api.SellaLix.Models {
         /// <summary>
         ///     Проверить на равенство с сущностью
         /// </summary>
-        /// /// <param name="other">Сущность</param>
+        /// <param name="other">Сущность</param>
         /// <returns>Равна ли сущность текущей сущности</returns>
         public bool Equals(Entity other) {
             // Identity rests on Id alone; no other state takes part.
